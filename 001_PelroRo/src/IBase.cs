@@ -1,0 +1,11 @@
+namespace PelroRo {
+
+
+
+  public interface IBase {
+
+    string GetResourcePath();
+
+  }
+
+}

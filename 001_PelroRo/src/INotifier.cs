@@ -1,0 +1,11 @@
+namespace PelroRo {
+
+
+
+  public interface INotifier {
+
+    void Notify(string Title, string Message);
+
+  }
+
+}
