@@ -64,7 +64,7 @@ namespace PelroRo.Droid {
 
       new AlertDialog.Builder(Context)
         .SetItems(new[] { "Modifica", "Elimina" }, (S, A) => Picker.InvokeContextMenuPressed(new PickerEx.MenuPressedEventArgs {
-          SelectedItem = A.Which == 0 ? PickerEx.MenuItemEnum.Modify : PickerEx.MenuItemEnum.Delete,
+          SelectedItem = (PickerEx.MenuItemEnum)A.Which,
           SelectedIndex = Picker.SelectedIndex
         }))
         .Show();

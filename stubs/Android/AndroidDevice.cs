@@ -7,9 +7,9 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Android.App;
+using Android.Widget;
 using Plugin.FirebasePushNotification;
 using Xamarin.Forms.Internals;
-using Android.Widget;
 using Xamarin.Forms.Platform.Android;
 
 internal static class AndroidDevice {
