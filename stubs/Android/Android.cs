@@ -203,7 +203,7 @@ namespace Android.Webkit {
   public class WebView {
     public WebView(Context Context) { }
 
-    // A file:///android_asset/ page is read from the Assets folder copied beside the program.
+    // A file:///android_asset/ page must be in the Assets folder copied beside the program.
     public void LoadUrl(string Url, IDictionary<string, string> AdditionalHttpHeaders) {
       string Asset = Url.StartsWith("file:///android_asset/") ? Path.Combine(AppContext.BaseDirectory, "Assets", Url.Substring(22)) : null;
 
