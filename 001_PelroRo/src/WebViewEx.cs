@@ -104,6 +104,7 @@ namespace PelroRo {
           }
         }
         catch {
+          Device.BeginInvokeOnMainThread(() => Messages.ShowToast("Sede non raggiungibile"));
         }
 
         Device.BeginInvokeOnMainThread(() => {
