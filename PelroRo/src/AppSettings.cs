@@ -13,12 +13,11 @@ namespace PelroRo {
       if (!Application.Current.Properties.TryGetValue(Key, out object Value)) {
         return DefaultValue;
       }
-      return (T)Newtonsoft.Json.JsonConvert.DeserializeObject((string)Value, typeof(T));
+      return JsonConvert.DeserializeObject<T>((string)Value);
     }
 
     public static void Set<T>(string Key, T Value) {
-      string SerializedObject = Newtonsoft.Json.JsonConvert.SerializeObject(Value);
-      Application.Current.Properties[Key] = SerializedObject;
+      Application.Current.Properties[Key] = JsonConvert.SerializeObject(Value);
       Application.Current.SavePropertiesAsync();
     }
 
