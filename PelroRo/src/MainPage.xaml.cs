@@ -50,7 +50,7 @@ namespace PelroRo
         /// </summary>
         protected async void ShowUrlKeyInput(bool Close, string CurrentKey)
         {
-            string local = null;
+            string Description = null;
             Dictionary<string, string> UrlKeysValue = null;
             string UK = await DisplayPromptAsync("Lumen Spa", "Inserire l'identificativo della sede.", "AVANTI", "ANNULLA", null, 8, null, "");
 
@@ -58,9 +58,9 @@ namespace PelroRo
             {
                 if (!Extensions.IsNull(webViewer.ParseUrlKey(UK)))
                 {
-                    local = await DisplayPromptAsync("Lumen Spa", "Inserire una descrizione per la sede.", "OK", "ANNULLA", null, 12, null, "");
+                    Description = await DisplayPromptAsync("Lumen Spa", "Inserire una descrizione per la sede.", "OK", "ANNULLA", null, 12, null, "");
 
-                    if (!Extensions.IsNull(local))
+                    if (!Extensions.IsNull(Description))
                     {
                         UrlKeysValue = UrlKeys.Value;
 
@@ -73,7 +73,7 @@ namespace PelroRo
 
                         // The description is the dictionary key, so reusing one overwrites that
                         // entry.
-                        UrlKeysValue[local] = UK;
+                        UrlKeysValue[Description] = UK;
                         UrlKey.Value = UK;
                         UrlKeys.Value = UrlKeysValue;
 
@@ -108,10 +108,9 @@ namespace PelroRo
         /// Picker items are added in dictionary order, for example "Sede (AB12)", and the handlers
         /// map SelectedIndex back with ElementAt.
         /// </summary>
-        private string LoadZones()
+        private void LoadZones()
         {
             string item = null;
-            string local = null;
             string CurrentKey = UrlKey.Value;
             Dictionary<string, string> UrlKeysValue = UrlKeys.Value;
 
@@ -134,13 +133,11 @@ namespace PelroRo
                     pckZone.SelectedItem = item;
                 }
             }
-
-            return local;
         }
 
         private void pckZone_ButtonPressed(object s, PickerEx.ButtonPressedEventArgs e)
         {
-            string local = null;
+            string UK = null;
 
             switch (e.ButtonType)
             {
@@ -150,9 +147,9 @@ namespace PelroRo
                     break;
 
                 case PickerEx.ButtonTypeEnum.Positive:
-                    local = UrlKeys.Value.ElementAt(pckZone.SelectedIndex).Value;
-                    UrlKey.Value = local;
-                    webViewer.LoadUrl(local);
+                    UK = UrlKeys.Value.ElementAt(pckZone.SelectedIndex).Value;
+                    UrlKey.Value = UK;
+                    webViewer.LoadUrl(UK);
 
                     break;
             }
@@ -160,7 +157,7 @@ namespace PelroRo
 
         private void pckZone_MenuPressed(object s, PickerEx.MenuPressedEventArgs e)
         {
-            string local = null;
+            string UK = null;
             Dictionary<string, string> UrlKeysValue = UrlKeys.Value;
             string CurrentKey = UrlKeysValue.ElementAt(pckZone.SelectedIndex).Key;
 
@@ -179,10 +176,10 @@ namespace PelroRo
                     if (UrlKeysValue.Count > 0)
                     {
                         // After a delete, the first remaining entry becomes current.
-                        local = UrlKeysValue.ElementAt(0).Value;
-                        UrlKey.Value = local;
+                        UK = UrlKeysValue.ElementAt(0).Value;
+                        UrlKey.Value = UK;
 
-                        LoadZones(local);
+                        LoadZones(UK);
                     }
                     else
                     {
