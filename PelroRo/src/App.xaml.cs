@@ -16,7 +16,7 @@ namespace PelroRo
             CrossFirebasePushNotification.Current.OnTokenRefresh += Notification_OnTokenRefresh;
 
             // Incoming notifications are shown through INotifier only on Android.
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
                 CrossFirebasePushNotification.Current.OnNotificationReceived += Notification_OnNotificationReceived;
         }
 
